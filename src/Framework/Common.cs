@@ -1,0 +1,4 @@
+namespace GALREVAN.Framework.Common
+{
+    public record Actor(string UserId, string ApplicationId);
+}
