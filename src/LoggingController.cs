@@ -40,8 +40,7 @@ namespace GALREVAN.SWarehouse.Apis.Controllers
                     queryModel.MinimumShouldMatch = 75;
                 }
 
-                var pagination = await _logSearchService.FilterAsync(queryModel, actor);
-                return pagination;
+                return await _logSearchService.FilterAsync(queryModel, actor);
             });
         }
     }
